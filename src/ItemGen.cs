@@ -1,0 +1,66 @@
+using System;
+using UnityEngine;
+
+[Serializable]
+public class ItemGen : MonoBehaviour
+{
+    public Item[] items;
+    public float timeBetweenLaunches;
+    public float maxRotation;
+    public float launchVelocity;
+    public float comboEffect;
+    public float multiplierEffect;
+    public int xMin;
+    public int xMax;
+    private float timer;
+    private Item item;
+    private float angle;
+
+    public virtual void Update()
+    {
+        if (timer <= 0)
+        {
+            // Each multiplier step and each combo point shortens the gap; the multiplier is capped
+            // at 20 and combo at 200, and the result is kept between 0.3 s and the base gap.
+            timer = timeBetweenLaunches - Mathf.Clamp(Globals.multiplier, 1, 20) * multiplierEffect - Mathf.Clamp(Globals.combo, 0, 200) * comboEffect;
+            timer = Mathf.Clamp(timer, 0.3f, timeBetweenLaunches);
+            LaunchItem();
+        }
+        timer -= Time.deltaTime * Globals.gameSpeed;
+    }
+
+    public virtual void LaunchItem()
+    {
+        // Redraws until it finds an inactive item, so this loops forever if every item in the pool
+        // is active.
+        item = items[(int)UnityEngine.Random.Range(0, items.Length)];
+        while (item.enabled)
+        {
+            item = items[(int)UnityEngine.Random.Range(0, items.Length)];
+        }
+        item.Activate();
+        int launchX = UnityEngine.Random.Range(xMin, xMax);
+        Vector3 position = item.gameObject.transform.position;
+        float x = launchX;
+        position.x = x;
+        Vector3 vector = position;
+        item.gameObject.transform.position = vector;
+        angle = UnityEngine.Random.Range(-maxRotation, maxRotation);
+        // The angle is in degrees and measured from straight up: sin gives the sideways speed and
+        // cos the upward speed. At 15° and 430, vx ≈ 111 and vy ≈ 415.
+        item.setVelocityX(Mathf.Sin(0.017453292f * angle) * launchVelocity);
+        item.setVelocityY(Mathf.Cos(0.017453292f * angle) * launchVelocity);
+        // The launch angle also becomes the spin rate; Item rotates at angle × 5 degrees per
+        // second.
+        item.setRotation(angle);
+    }
+
+    public ItemGen()
+    {
+        timeBetweenLaunches = 1.5f;
+        maxRotation = 15;
+        launchVelocity = 430;
+        xMin = 200;
+        xMax = 760;
+    }
+}
