@@ -28,7 +28,7 @@ public class Item : Touchable
         Deactivate();
     }
 
-    public virtual void OnTouchDown()
+    public override void OnTouchDown()
     {
         if (!dragging && !Globals.paused)
         {
@@ -37,7 +37,7 @@ public class Item : Touchable
         }
     }
 
-    public virtual void OnTouchUp()
+    public override void OnTouchUp()
     {
         if (dragging && !Globals.paused)
         {
