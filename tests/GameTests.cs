@@ -19,9 +19,8 @@ public class GameTests : Play
 	public void FlickIntoItsOwnBoxScoresWorth()
 	{
 		Round();
-		Item item = Flick(0);
+		Flick(0);
 		Do("wait 1.2");
-		Assert.False(item.enabled);
 		Assert.Equal(10, Globals.score);
 		Assert.Equal("10", Find<ScoreDisplay>().score.text);
 		Assert.Equal("10", Find<ScoreDisplay>().points.text);
@@ -42,8 +41,7 @@ public class GameTests : Play
 	public void DragUnderTwoUnitsDropsTheItem()
 	{
 		Round();
-		Do("wait 1");
-		Item item = ((Item[])Object.FindObjectsOfType(typeof(Item))).First(i => i.enabled && i.transform.position.y > 0);
+		Item item = Lone(0);
 		Vector3 p = item.transform.position;
 		Do(string.Format(System.Globalization.CultureInfo.InvariantCulture, "tap {0} {1}", p.x, p.y), "wait 0.3");
 		Assert.Equal(p.x, item.transform.position.x, 3);

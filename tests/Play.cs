@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Net;
@@ -61,9 +62,8 @@ public class Play
 		Do("wait 1", "tap 400 300", "wait 6.1");
 	}
 
-	// Waits for a flying item with no other near it, near the box offset boxes on from its own,
-	// and drags it a quarter of the way there.
-	protected static Item Flick(int offset)
+	// Waits for a flying item with no other near it, near the box offset boxes on from its own.
+	protected static Item Lone(int offset)
 	{
 		for (int tries = 0; tries < 300; tries++)
 		{
@@ -71,15 +71,21 @@ public class Play
 			foreach (Item item in items)
 			{
 				Vector3 p = item.transform.position;
-				Vector3 b = Box((item.itemNumber + offset) % 4).transform.position;
-				if (item.enabled && p.y > 100 && p.y < 250 && System.Math.Abs(b.x - p.x) < 250 && items.All(o => o == item || !o.enabled || System.Math.Abs(o.transform.position.x - p.x) + System.Math.Abs(o.transform.position.y - p.y) > 120))
-				{
-					Do(string.Format(System.Globalization.CultureInfo.InvariantCulture, "drag {0} {1} {2} {3}", p.x, p.y, p.x + (b.x - p.x) / 4, p.y + (b.y - p.y) / 4));
+				if (item.enabled && p.y > 100 && p.y < 250 && System.Math.Abs(Box((item.itemNumber + offset) % 4).transform.position.x - p.x) < 250 && items.All(o => o == item || !o.enabled || System.Math.Abs(o.transform.position.x - p.x) + System.Math.Abs(o.transform.position.y - p.y) > 120))
 					return item;
-				}
 			}
 			Do("wait 0.1");
 		}
-		throw new System.Exception("no item to flick");
+		throw new System.Exception("no lone item");
+	}
+
+	// Drags such an item a quarter of the way to that box.
+	protected static Item Flick(int offset)
+	{
+		Item item = Lone(offset);
+		Vector3 p = item.transform.position;
+		Vector3 b = Box((item.itemNumber + offset) % 4).transform.position;
+		Do(string.Format(CultureInfo.InvariantCulture, "drag {0} {1} {2} {3}", p.x, p.y, p.x + (b.x - p.x) / 4, p.y + (b.y - p.y) / 4));
+		return item;
 	}
 }
