@@ -17,7 +17,7 @@ namespace UnityEngine
 	{
 		public static Action[] levels;
 		public static Action<string> onSound;
-		public static List<GameObject> objects = new List<GameObject>();
+		internal static List<GameObject> objects = new List<GameObject>();
 		internal static List<MonoBehaviour> behaviours = new List<MonoBehaviour>();
 		internal static int pendingLevel = -1;
 		internal static TouchScreenKeyboard keyboard;
