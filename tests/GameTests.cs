@@ -85,12 +85,18 @@ public class GameTests : Play
 		Assert.DoesNotContain("fail", sounds);
 	}
 
+	// The item numbers that the combo matcher shows, in order.
+	static int[] Shown(Bonus_ComboMatcher matcher)
+	{
+		return matcher.items.Select(sprite => int.Parse(Frame(sprite).Substring(4))).ToArray();
+	}
+
 	[Fact]
 	public void ComboMatcherRewardsFewerHitsAndStepsBackOnMisses()
 	{
 		Round();
 		Bonus_ComboMatcher matcher = Find<Bonus_ComboMatcher>();
-		int[] shown = matcher.items.Select(sprite => int.Parse(Frame(sprite).Substring(4))).ToArray();
+		int[] shown = Shown(matcher);
 		Bonus.bonus.Add(shown[0]);
 		Assert.Equal("item" + shown[0] + " lit", Frame(matcher.items[0]));
 		for (int slot = 1; slot < 4; slot++)
@@ -102,7 +108,7 @@ public class GameTests : Play
 
 		// Six hits, two of them not the next one: ten seconds and 250 points, doubled when the bar is full.
 		Timer.bonusTime = Timer.maxBonusTime;
-		shown = matcher.items.Select(sprite => int.Parse(Frame(sprite).Substring(4))).ToArray();
+		shown = Shown(matcher);
 		matcher.Add((shown[0] + 1) % 4);
 		matcher.Add((shown[0] + 1) % 4);
 		foreach (int number in shown)
@@ -111,7 +117,7 @@ public class GameTests : Play
 		Assert.Equal(1000, Globals.score);
 		Assert.Equal(1350, Item.flickVelocity);
 
-		shown = matcher.items.Select(sprite => int.Parse(Frame(sprite).Substring(4))).ToArray();
+		shown = Shown(matcher);
 		matcher.Add(shown[0]);
 		for (int miss = 0; miss < matcher.missesAllowed; miss++)
 			matcher.Miss(0);
@@ -127,7 +133,7 @@ public class GameTests : Play
 	{
 		Round();
 		Bonus_ComboMatcher matcher = Find<Bonus_ComboMatcher>();
-		int other = (int.Parse(Frame(matcher.items[0]).Substring(4)) + 1) % 4;
+		int other = (Shown(matcher)[0] + 1) % 4;
 		for (int hit = 0; hit < 5; hit++)
 			Bonus.bonus.Add(other);
 		Assert.Equal(5, Timer.bonusTime);
