@@ -76,15 +76,11 @@ namespace UnityEngine
 					if (routine != null)
 						Run(routine);
 				}
-			foreach (MonoBehaviour b in all)
-				if (b.enabled && b.started)
-					Call(b, "Update");
+			Send(all, "Update");
 			foreach (Coroutine c in coroutines.ToArray())
 				if (Ready(c))
 					Next(c);
-			foreach (MonoBehaviour b in all)
-				if (b.enabled && b.started)
-					Call(b, "LateUpdate");
+			Send(all, "LateUpdate");
 			Triggers();
 			if (pendingLevel >= 0)
 			{
@@ -92,6 +88,14 @@ namespace UnityEngine
 				pendingLevel = -1;
 				Load(level);
 			}
+		}
+
+		// Calls the method on every started behaviour that is enabled.
+		static void Send(MonoBehaviour[] all, string name)
+		{
+			foreach (MonoBehaviour b in all)
+				if (b.enabled && b.started)
+					Call(b, name);
 		}
 
 		internal static void Sound(AudioClip clip)
