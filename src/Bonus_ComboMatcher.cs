@@ -101,6 +101,7 @@ public class Bonus_ComboMatcher : BonusItem
 		Randomize();
 		pos = 0;
 		totalHits = 0;
+		Item.flickVelocity = 1000;
 	}
 	
 	public void Start()

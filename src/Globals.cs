@@ -32,6 +32,7 @@ public class Globals : MonoBehaviour
 		score = 0;
 		gameOver = false;
 		multiplier = 1;
+		comboMultiplier = 1;
 		combo = 0;
 		gameSpeed = 1;
 	}

@@ -44,11 +44,16 @@ public class MenuTests : Play
 	public void PlayFadesTheMenuOutAndStartsARound()
 	{
 		Program.Start(1);
+		// As a round that ended at combo 10 after a matched combo leaves them.
+		Globals.comboMultiplier = 2;
+		Item.flickVelocity = 1250;
 		Do("wait 1", "tap 400 300", "wait 0.5");
 		Assert.InRange(Find<AudioSource>().volume, .4f, .6f);
 		Do("wait 0.6");
 		Assert.DoesNotContain("play", Do("look"));
 		Assert.Equal(1, Find<Timer>().timeLeftSprite.scale.x);
+		Assert.Equal(1, Globals.comboMultiplier);
+		Assert.Equal(1000, Item.flickVelocity);
 		Do("wait 2");
 		Assert.Equal("countdown", sounds.Last());
 		Do("wait 3.1");

@@ -24,7 +24,6 @@ public class Play
 		Scenes.scoreUrl = "http://127.0.0.1:" + ((IPEndPoint)closed.LocalEndpoint).Port + "/";
 		closed.Stop();
 		Globals.Reset();
-		Globals.comboMultiplier = 1;
 		AudioPlayer.sfx = true;
 		AudioPlayer.music = true;
 		Item.flickVelocity = 1000;
