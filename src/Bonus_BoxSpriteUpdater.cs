@@ -51,20 +51,20 @@ public class Bonus_BoxSpriteUpdater : BonusItem
 	
 	
 	/// <summary>
-	/// Sends each box to a different one of the four starting x positions; the redraw loop retries
+	/// Sends each box to a different one of the boxes' starting x positions; the redraw loop retries
 	/// until it finds an unused slot.
 	/// </summary>
 	public void Swap ()
 	{
 		bool[] used = new bool[4];
 		
-		for (i = 0; i < 4; i++)
+		for (i = 0; i < boxes.Length; i++)
 		{
-			// Random.Range over 0 to 3.99 floors to 0 to 3.
-			p = (int)Mathf.Floor(Random.Range(0f, 3.99f));
+			// Random.Range over 0 to boxes.Length - 0.01 floors to a slot that a box started in.
+			p = (int)Mathf.Floor(Random.Range(0f, boxes.Length - .01f));
 			
 			while (used[p] == true)
-				p = (int)Mathf.Floor(Random.Range(0f, 3.99f));
+				p = (int)Mathf.Floor(Random.Range(0f, boxes.Length - .01f));
 			
 			used[p] = true;
 			

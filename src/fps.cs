@@ -18,8 +18,9 @@ public class fps : MonoBehaviour
 	{
 		timeleft -= Time.deltaTime;
 		// Each frame adds its instantaneous rate, scaled by timeScale, so a paused game (timeScale
-		// 0) adds zero.
-		accum += Time.timeScale / Time.deltaTime;
+		// 0, and so deltaTime 0) adds zero.
+		if (Time.deltaTime > 0)
+			accum += Time.timeScale / Time.deltaTime;
 		frames++;
 		
 		// Interval ended - update text and start new interval
