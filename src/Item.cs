@@ -41,9 +41,7 @@ public class Item : Touchable
         if (dragging && !Globals.paused)
         {
             Launch();
-            return;
         }
-        return;
     }
 
     public virtual void Update()
@@ -51,9 +49,7 @@ public class Item : Touchable
         if (!Globals.paused)
         {
             updatePosition();
-            return;
         }
-        return;
     }
 
     public virtual void Launch()
@@ -87,31 +83,19 @@ public class Item : Touchable
             Vector3 position = myTransform.position;
             // The item moves halfway to the touch each frame, easing toward the finger instead of
             // snapping to it.
-            float x = (myTransform.position.x + TouchLocation().x) / 2;
-            position.x = x;
-            Vector3 vector = position;
-            myTransform.position = vector;
-            Vector3 position2 = myTransform.position;
-            float y = (myTransform.position.y + TouchLocation().y) / 2;
-            position2.y = y;
-            Vector3 vector2 = position2;
-            myTransform.position = vector2;
+            position.x = (position.x + TouchLocation().x) / 2;
+            position.y = (position.y + TouchLocation().y) / 2;
+            myTransform.position = position;
         }
         else
         {
             // Gravity is negative, so vertical velocity drops by 300 per second; an item launched
             // straight up at 430 peaks after about 1.4 seconds.
             velocity.y += gravity * Time.deltaTime;
-            Vector3 position3 = myTransform.position;
-            float x2 = myTransform.position.x + velocity.x * Time.deltaTime;
-            position3.x = x2;
-            Vector3 vector3 = position3;
-            myTransform.position = vector3;
-            Vector3 position4 = myTransform.position;
-            float y2 = myTransform.position.y + velocity.y * Time.deltaTime;
-            position4.y = y2;
-            Vector3 vector4 = position4;
-            myTransform.position = vector4;
+            Vector3 position = myTransform.position;
+            position.x += velocity.x * Time.deltaTime;
+            position.y += velocity.y * Time.deltaTime;
+            myTransform.position = position;
             myTransform.Rotate(new Vector3(0, 0, angle * Time.deltaTime * 5));
         }
         // Leaving the area from -50 to 850 across and -100 to 500 up counts as a miss; Deactivate

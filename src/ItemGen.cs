@@ -41,10 +41,8 @@ public class ItemGen : MonoBehaviour
         item.Activate();
         int launchX = UnityEngine.Random.Range(xMin, xMax);
         Vector3 position = item.gameObject.transform.position;
-        float x = launchX;
-        position.x = x;
-        Vector3 vector = position;
-        item.gameObject.transform.position = vector;
+        position.x = launchX;
+        item.gameObject.transform.position = position;
         angle = UnityEngine.Random.Range(-maxRotation, maxRotation);
         // The angle is in degrees and measured from straight up: sin gives the sideways speed and
         // cos the upward speed. At 15° and 430, vx ≈ 111 and vy ≈ 415.

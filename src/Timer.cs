@@ -84,27 +84,20 @@ public class Timer : MonoBehaviour
     /// </summary>
     public static bool AddTime(int t)
     {
-        bool result;
         if (bonusTime + t <= maxBonusTime)
         {
             bonusTime += t;
-            result = true;
+            return true;
         }
-        else
-        {
-            result = false;
-        }
-        return result;
+        return false;
     }
 
     public virtual void UpdateSprites()
     {
         Vector3 position = bonusTimeSprite.transform.position;
         // The bonus bar starts at the right edge of the time bar.
-        float x = timeLeftSprite.transform.position.x + timeLeftSprite.width * timeLeftSprite.scale.x;
-        position.x = x;
-        Vector3 vector = position;
-        bonusTimeSprite.transform.position = vector;
+        position.x = timeLeftSprite.transform.position.x + timeLeftSprite.width * timeLeftSprite.scale.x;
+        bonusTimeSprite.transform.position = position;
         // Capped at the space the time bar leaves empty, so both bars together never go beyond
         // full width.
         bonusTimeSprite.scale = new Vector2(Mathf.Clamp(bonusTime / maxTime, 0, 1 - timeLeftSprite.scale.x), 1);
