@@ -112,7 +112,7 @@ public class Bonus_ComboMatcher : BonusItem
 		
 		for(i = 0; i < items.Length; i++)
 		{
-			itemNumbers[i] = (int)Mathf.Floor(Random.Range(0, items.Length));
+			itemNumbers[i] = Random.Range(0, items.Length);
 			itemIndexes[i] = items[i].index;
 		}
 		
@@ -125,7 +125,7 @@ public class Bonus_ComboMatcher : BonusItem
 		for(i = 0; i < items.Length; i++)
 		{
 			// Uses pos as a scratch variable; callers reset it to 0 afterwards.
-			pos = (int)Mathf.Floor(Random.Range(0, items.Length));
+			pos = Random.Range(0, items.Length);
 			itemNumbers[i] = pos;
 			items[i].SetSprite(atlas, itemIndexes[pos]);
 		}

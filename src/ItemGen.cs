@@ -33,10 +33,10 @@ public class ItemGen : MonoBehaviour
     {
         // Redraws until it finds an inactive item, so this loops forever if every item in the pool
         // is active.
-        item = items[(int)UnityEngine.Random.Range(0, items.Length)];
+        item = items[UnityEngine.Random.Range(0, items.Length)];
         while (item.enabled)
         {
-            item = items[(int)UnityEngine.Random.Range(0, items.Length)];
+            item = items[UnityEngine.Random.Range(0, items.Length)];
         }
         item.Activate();
         int launchX = UnityEngine.Random.Range(xMin, xMax);
