@@ -46,8 +46,8 @@ public class ItemGen : MonoBehaviour
         angle = UnityEngine.Random.Range(-maxRotation, maxRotation);
         // The angle is in degrees and measured from straight up: sin gives the sideways speed and
         // cos the upward speed. At 15° and 430, vx ≈ 111 and vy ≈ 415.
-        item.setVelocityX(Mathf.Sin(0.017453292f * angle) * launchVelocity);
-        item.setVelocityY(Mathf.Cos(0.017453292f * angle) * launchVelocity);
+        item.setVelocityX(Mathf.Sin(Mathf.Deg2Rad * angle) * launchVelocity);
+        item.setVelocityY(Mathf.Cos(Mathf.Deg2Rad * angle) * launchVelocity);
         // The launch angle also becomes the spin rate; Item rotates at angle × 5 degrees per
         // second.
         item.setRotation(angle);

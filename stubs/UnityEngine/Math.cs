@@ -93,6 +93,8 @@ namespace UnityEngine
 
 	public static class Mathf
 	{
+		public const float Deg2Rad = (float)(System.Math.PI / 180);
+
 		public static float Floor(float f)
 		{
 			return (float)System.Math.Floor(f);
