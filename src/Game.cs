@@ -17,7 +17,7 @@ public class Game : MonoBehaviour
     public AudioClip gameEndMusic;
     public AudioClip gameOverSound;
     public AudioClip gameMusic;
-    public int timeToLoadAndUnload;
+    public int timeToLoadAndUnload = 2;
     public Menu menu;
     private bool escaped;
     private bool paused;
@@ -152,10 +152,5 @@ public class Game : MonoBehaviour
         Functions.Hide(gameObject);
         menu.StartCoroutine_Auto(menu.Load());
         ScoreDisplay.Instance().ScoreChange(0);
-    }
-
-    public Game()
-    {
-        timeToLoadAndUnload = 2;
     }
 }

@@ -156,8 +156,4 @@ public class Item : Touchable
         Functions.Show(gameObject);
         enabled = true;
     }
-
-    public Item()
-    {
-    }
 }

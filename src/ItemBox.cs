@@ -38,8 +38,4 @@ public class ItemBox : MonoBehaviour
         sprite = (exSprite)GetComponent(typeof(exSprite));
         itemNumber = ((Item)goodObject.GetComponent(typeof(Item))).itemNumber;
     }
-
-    public ItemBox()
-    {
-    }
 }

@@ -5,13 +5,13 @@ using UnityEngine;
 public class ItemGen : MonoBehaviour
 {
     public Item[] items;
-    public float timeBetweenLaunches;
-    public float maxRotation;
-    public float launchVelocity;
+    public float timeBetweenLaunches = 1.5f;
+    public float maxRotation = 15;
+    public float launchVelocity = 430;
     public float comboEffect;
     public float multiplierEffect;
-    public int xMin;
-    public int xMax;
+    public int xMin = 200;
+    public int xMax = 760;
     private float timer;
     private Item item;
     private float angle;
@@ -51,14 +51,5 @@ public class ItemGen : MonoBehaviour
         // The launch angle also becomes the spin rate; Item rotates at angle × 5 degrees per
         // second.
         item.setRotation(angle);
-    }
-
-    public ItemGen()
-    {
-        timeBetweenLaunches = 1.5f;
-        maxRotation = 15;
-        launchVelocity = 430;
-        xMin = 200;
-        xMax = 760;
     }
 }

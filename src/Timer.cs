@@ -16,7 +16,7 @@ public class Timer : MonoBehaviour
 
     [NonSerialized]
     public static float bonusTime;
-    public float maxTime;
+    public float maxTime = 60;
     public exSprite timeLeftSprite;
     public exSprite bonusTimeSprite;
     public exSpriteFont multiplier;
@@ -102,10 +102,5 @@ public class Timer : MonoBehaviour
         // full width.
         bonusTimeSprite.scale = new Vector2(Mathf.Clamp(bonusTime / maxTime, 0, 1 - timeLeftSprite.scale.x), 1);
         timeLeftSprite.scale = new Vector2(Mathf.Clamp(timeLeft / maxTime, 0, 1), 1);
-    }
-
-    public Timer()
-    {
-        maxTime = 60;
     }
 }

@@ -6,13 +6,8 @@ public class fps : MonoBehaviour
 	
 	private float accum = 0; // FPS accumulated over the interval
 	private int frames = 0; // Frames drawn over the interval
-	private float timeleft; // Left time for current interval
+	private float timeleft = 0.5f; // Left time for current interval
 	public exSpriteFont text;
-	
-	public fps ()
-	{
-		timeleft = 0.5f;
-	}
 	
 	public virtual void Update ()
 	{
@@ -31,7 +26,7 @@ public class fps : MonoBehaviour
 			string format = string.Format("{0:F2} FPS", fps);
 			text.text = format;
 				
-			// Interval length is half a second, matching the constructor.
+			// Interval length is half a second, matching the starting value.
 			timeleft = 0.5f;
 			accum = 0;
 			frames = 0;
